@@ -35,6 +35,7 @@ public class GameMode : MonoBehaviour {
 		// first frame.
 		playerList=null;
 		state = GameState.Starting;
+		InvokeRepeating("countdown", 0, 1);
 
 	}
 	

@@ -98,6 +98,7 @@ public class HoverMotor : MonoBehaviour {
 	}
 
 	public void childCollisionEnter(Collision other) {
+		OnCollisionEnter(other);
 	}
 	
 	private void boost() {
@@ -148,8 +149,8 @@ public class HoverMotor : MonoBehaviour {
 					if(carRigidbody.velocity.magnitude < collision.rigidbody.velocity.magnitude) {
 						// Removing constraints lets the hit ship tumble; respawn() restores
 						// FreezeRotation.
-						collision.rigidbody.constraints = RigidbodyConstraints.None;
-						collision.gameObject.SendMessage("setHitted");
+						carRigidbody.constraints = RigidbodyConstraints.None;
+						gameObject.SendMessage("setHitted");
 						HUD.GetComponent<HUDManager>().displayAnnonceLoose(collision.gameObject);
 						return;
 					}

@@ -6,8 +6,8 @@ public class StartCountDown : MonoBehaviour {
 	private int counter;
 	// Use this for initialization
 	void Start () {
-		// Starts at 4 so the first decrement reaches 3 and shows the 3 image.
-		counter = 4;
+		// Starts at 5 so the first decrement reaches 4 and shows the 3 image.
+		counter = 5;
 	}
 	
 	// Update is called once per frame
@@ -20,7 +20,6 @@ public class StartCountDown : MonoBehaviour {
 
 		switch(counter){
 			case 4:
-				// Unreachable, since counter is only 3 or less after decrementing from 4.
 				transform.FindChild("Canvas/"+(counter-1)).GetComponent<Image>().enabled=true;
 				break;
 			case 3:

@@ -15,6 +15,21 @@ public class MatchTests {
 	}
 
 	[Fact]
+	public void CountdownShowsThreeTwoOneThenTheShipsGo() {
+		World.load("Game");
+		string shown() => string.Join(",", Object.FindObjectsOfType<Image>().Where(i => i.enabled).Select(i => i.name));
+		World.frames(25);
+		Assert.Equal("3", shown());
+		World.frames(50);
+		Assert.Equal("2", shown());
+		World.frames(50);
+		Assert.Equal(("1", false), (shown(), World.ship(1).enabled));
+		World.frames(28);
+		Assert.Equal(("", true), (shown(), World.ship(1).enabled));
+		Assert.Single(AkSoundEngine.posted, "Play_Pouin_Bay");
+	}
+
+	[Fact]
 	public void HitOrFallCostsALifeAndSendsTheShipBack() {
 		World.play();
 		HoverMotor ship = World.ship(1);
@@ -33,8 +48,9 @@ public class MatchTests {
 		Assert.True(ship.inputEnabled && Vector3.Distance(ship.transform.position, spawn) < 0.5f);
 		Assert.Equal(Quaternion.identity, ship.transform.rotation);
 		ship.transform.position = new Vector3(0, -9, 0);
+		ship.transform.Rotate(Vector3.up * 90);
 		World.frames(1);
-		Assert.Equal((1, spawn, Vector3.zero), (ship.health, ship.transform.position, ship.GetComponent<Rigidbody>().velocity));
+		Assert.Equal((1, spawn, Vector3.zero, Quaternion.identity), (ship.health, ship.transform.position, ship.GetComponent<Rigidbody>().velocity, ship.transform.rotation));
 		ship.health = 0;
 		World.frames(1);
 		Assert.False(ship.gameObject.activeSelf);

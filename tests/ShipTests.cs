@@ -69,6 +69,36 @@ public class ShipTests {
 	}
 
 	[Fact]
+	public void RamPushesAndALargeSpeedGapHitsTheSlowerShip() {
+		World.play();
+		HoverMotor fast = World.ship(1), slow = World.ship(2);
+		Rigidbody fastBody = fast.GetComponent<Rigidbody>(), slowBody = slow.GetComponent<Rigidbody>();
+		fast.gameObject.SendMessage("OnCollisionEnter", new Collision(slow.gameObject, slow.transform.position - Vector3.right));
+		Assert.Contains("Play_SFX_vaisseaux_01_collision_intensite", AkSoundEngine.posted);
+		Assert.True(slowBody.velocity.x > 10);
+		void part(float gap) {
+			slowBody.velocity = Vector3.zero;
+			fastBody.velocity = Vector3.forward * gap;
+			fast.gameObject.SendMessage("OnCollisionExit", new Collision(slow.gameObject, Vector3.zero));
+			slow.gameObject.SendMessage("OnCollisionExit", new Collision(fast.gameObject, Vector3.zero));
+		}
+		part(fast.diffVelocity - 1);
+		Assert.Equal((false, null, null), (slow.isHitted, World.annonce(1), World.annonce(2)));
+		part(fast.diffVelocity + 15);
+		Assert.Equal((true, false, RigidbodyConstraints.None), (slow.isHitted, fast.isHitted, slowBody.constraints));
+		Assert.Equal(("Player2 Detruit", "Detruit par Player1"), (World.annonce(1), World.annonce(2)));
+	}
+
+	[Fact]
+	public void ChildColliderContactIsHandledByItsShip() {
+		World.play();
+		GameObject wing = World.child(GameObject.Find("Player1"), "Wing");
+		wing.AddComponent<ChildCollisionEvent>();
+		wing.SendMessage("OnCollisionEnter", new Collision(GameObject.Find("Player2"), Vector3.zero));
+		Assert.Contains("Play_SFX_vaisseaux_01_collision_intensite", AkSoundEngine.posted);
+	}
+
+	[Fact]
 	public void ShipTriggerStartsOneDashInTheShipsDirection() {
 		World.play();
 		Collider trigger = new GameObject("Trigger") { tag = "Ship" }.AddComponent<Collider>();
