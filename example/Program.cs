@@ -62,7 +62,7 @@ public static class Program {
 		crystal.AddComponent<CrystalBehaviour>();
 		make("Plasma", ship<JoieControl>(1, new Vector3(-10, 1, -10))).AddComponent<ParticleSystem>();
 		make("Mines", ship<LacheControl>(2, new Vector3(10, 1, -10))).AddComponent<ParticleSystem>();
-		make("Shield", ship<PeurControl>(3, new Vector3(-10, 1, 10))).SetActive(false);
+		hidden(ship<PeurControl>(3, new Vector3(-10, 1, 10)), "Shield");
 		ship<RageControl>(4, new Vector3(10, 1, 10));
 		GameObject camera = make("Main Camera");
 		camera.transform.position = new Vector3(0, 10, -30);
