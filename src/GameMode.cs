@@ -16,6 +16,7 @@ public class GameMode : MonoBehaviour {
 	
 	//Variable du mode de jeu	
 	private GameState state;
+	private GameState pausedState;
 	/// <summary>
 	/// Ships whose y drops below this lose a life and are put back at their spawn.
 	/// </summary>
@@ -111,8 +112,7 @@ public class GameMode : MonoBehaviour {
 					}
 					// A hit costs one life, resets ammo and blocks input until respawn() waits 3
 					// seconds and puts the ship back at Spawn plus its playerID.
-					if(car.isHitted && car.gameObject.active){
-						car.isHitted=false;
+					if(car.isHitted && car.inputEnabled && car.gameObject.active){
 						StartCoroutine(car.respawn());
 						car.health--;
 						car.HUD.GetComponent<HUDManager>().resreshPV(car.health);
@@ -128,7 +128,7 @@ public class GameMode : MonoBehaviour {
 				break;
 			case GameState.Unpause:
 				Time.timeScale=1;
-				state = GameState.Processing;
+				state = pausedState;
 				break;
 			case GameState.End :
 				setControlsActive(false);
@@ -154,6 +154,7 @@ public class GameMode : MonoBehaviour {
 	}
 	public void pauseGame(bool b){
 		if(b && state != GameState.Pause){
+			pausedState = state;
 			state = GameState.Pause;
 		}else if(!b && state == GameState.Pause){
 			state = GameState.Unpause;

@@ -209,7 +209,7 @@ public class HoverMotor : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Run by GameMode after a hit; input stays off for these 3 seconds.
+	/// Run by GameMode after a hit; input stays off and the ship stays hit for these 3 seconds.
 	/// </summary>
 	public System.Collections.IEnumerator respawn(){
 		yield return new WaitForSeconds(3);
@@ -217,6 +217,7 @@ public class HoverMotor : MonoBehaviour {
 		transform.position = GameObject.Find("Spawn" + playerID).transform.position;
 		transform.rotation = Quaternion.identity;
 		inputEnabled=true;
+		isHitted=false;
 	}
 	public void resetAmmo(){
 		weapon.resetAmmo();

@@ -47,6 +47,13 @@ public class MatchTests {
 		World.frames(12);
 		Assert.True(ship.inputEnabled && Vector3.Distance(ship.transform.position, spawn) < 0.5f);
 		Assert.Equal(Quaternion.identity, ship.transform.rotation);
+		ship.gameObject.SendMessage("setHitted");
+		World.frames(1);
+		ship.transform.position = new Vector3(0, -9, 0);
+		ship.gameObject.SendMessage("OnParticleCollision", GameObject.Find("Player2/Mines"));
+		World.frames(152);
+		Assert.Equal((1, false), (ship.health, ship.isHitted));
+		ship.health = 2;
 		ship.transform.position = new Vector3(0, -9, 0);
 		ship.transform.Rotate(Vector3.up * 90);
 		World.frames(1);
@@ -70,14 +77,18 @@ public class MatchTests {
 
 	[Fact]
 	public void EscapePausesAndResumes() {
-		World.play();
-		Transform ship = World.ship(1).transform;
 		void escape() {
 			Input.held.Add("Escape");
 			World.frames(1);
 			Input.held.Remove("Escape");
 			World.frames(1);
 		}
+		World.load("Game");
+		escape();
+		escape();
+		World.frames(160);
+		Assert.True(World.ship(1).enabled);
+		Transform ship = World.ship(1).transform;
 		escape();
 		Vector3 at = ship.position;
 		World.frames(20);
