@@ -103,7 +103,7 @@ public class GameMode : MonoBehaviour {
 						if(car.transform.position.y < zKill){
 							car.health--;
 
-							car.HUD.GetComponent<HUDManager>().resreshPV(car.health);
+							car.HUD.GetComponent<HUDManager>().refreshPV(car.health);
 							car.resetAmmo();
 							car.transform.position = GameObject.Find("Spawn" + car.playerID).transform.position;
 							car.transform.rotation = Quaternion.identity;
@@ -115,7 +115,7 @@ public class GameMode : MonoBehaviour {
 					if(car.isHitted && car.inputEnabled && car.gameObject.active){
 						StartCoroutine(car.respawn());
 						car.health--;
-						car.HUD.GetComponent<HUDManager>().resreshPV(car.health);
+						car.HUD.GetComponent<HUDManager>().refreshPV(car.health);
 						car.resetAmmo();
 						car.inputEnabled=false;
 					}

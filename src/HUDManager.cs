@@ -27,7 +27,7 @@ public class HUDManager : MonoBehaviour {
 	/// <summary>
 	/// Icons fill from child 2 up to child 0: 3 lives lights all three, 1 life lights only child 2.
 	/// </summary>
-	public void resreshPV(int nbPV){
+	public void refreshPV(int nbPV){
 		pv.GetChild(0).gameObject.SetActive(false);
 		pv.GetChild(1).gameObject.SetActive(false);
 		pv.GetChild(2).gameObject.SetActive(false);
